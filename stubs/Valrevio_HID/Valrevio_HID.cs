@@ -2,7 +2,8 @@
 // file named by the environment variable VALREVIO_DEVICE, else device.json in the current folder.
 // After SearchValrevioDevice the file is looked at every 200 ms: its appearance calls the connect
 // callback, its removal the disconnect callback, a larger "home" the home callback. Queries answer
-// from the file's current content; each command prints one line on standard output.
+// from the file's current content; each command prints one line on standard output. The callbacks
+// run on the thread that started the search, through its synchronization context.
 using System;
 using System.Globalization;
 using System.IO;
@@ -59,6 +60,7 @@ public static class Valrevio_HID
     public static DeviceVIDS ValrevioDeviceVID;
     static FuncCallBack disconnected, connected, homeSet;
     static volatile bool searching;
+    static SynchronizationContext context;
 
     static string DevicePath => Environment.GetEnvironmentVariable("VALREVIO_DEVICE") ?? "device.json";
 
@@ -87,6 +89,7 @@ public static class Valrevio_HID
     {
         Console.WriteLine("device: search");
         searching = true;
+        context = SynchronizationContext.Current ?? new SynchronizationContext();
         new Thread(Watch) { IsBackground = true }.Start();
     }
 
@@ -101,19 +104,27 @@ public static class Valrevio_HID
             if (exists && !present)
             {
                 home = nowHome;
-                connected?.Invoke();
+                Raise(connected);
             }
             else if (!exists && present)
             {
-                disconnected?.Invoke();
+                Raise(disconnected);
             }
             else if (nowHome > home)
             {
                 home = nowHome;
-                homeSet?.Invoke();
+                Raise(homeSet);
             }
             present = exists;
             Thread.Sleep(200);
+        }
+    }
+
+    static void Raise(FuncCallBack callBack)
+    {
+        if (callBack != null)
+        {
+            context.Post(state => callBack(), null);
         }
     }
 
