@@ -20,7 +20,7 @@ public class RuleTests
         Language language = new Language(Path.Combine(Child.Repository("002_Alribex/bin/Debug/net48"), file));
         language.ReadConfig();
 
-        FieldInfo[] texts = typeof(Language).GetFields().Where(field => field.Name != "path").ToArray();
+        FieldInfo[] texts = typeof(Language).GetFields();
         Assert.Equal(34, texts.Length);
         Assert.All(texts, field => Assert.False(string.IsNullOrEmpty((string)field.GetValue(language)), field.Name));
     }

@@ -8,7 +8,7 @@ namespace Alribex
     /// </summary>
     class Language
     {
-        public string path;
+        string path;
         public string ConnectStatus, RiftCat, hideModel, HorizontalMode, CeilingMode, Gear, CardBoard;
         public string UploadSoftName, LanguageChoose, Chinese, English, HelpAndSupport, CheckUpload, DemoScene, Exit;
         public string TurnAroundHotKey, MenuKey, TouchPadKey, GripKey, NullKey;

@@ -11,7 +11,7 @@ namespace Alribex
     /// </summary>
     class OpenVRPath
     {
-        public string path;
+        string path;
 
         public OpenVRPath(string path)
         {
