@@ -9,12 +9,14 @@ namespace Alribex
     class Language
     {
         string path;
+#pragma warning disable CS0649 // ReadConfig fills the texts.
         public string ConnectStatus, RiftCat, hideModel, HorizontalMode, CeilingMode, Gear, CardBoard;
         public string UploadSoftName, LanguageChoose, Chinese, English, HelpAndSupport, CheckUpload, DemoScene, Exit;
         public string TurnAroundHotKey, MenuKey, TouchPadKey, GripKey, NullKey;
         public string Connect, NoConnect, BaseStation, Hmd, LeftController, RightController;
         public string Energy, Energy_Low, Energy_Medium, Energy_High;
         public string HomeSetting, PromptUpdate, PCNeedUpload, PCNeedNOUpload;
+#pragma warning restore CS0649
 
         public Language(string path)
         {
