@@ -15,16 +15,17 @@ namespace ConsoleApplication6
 
             try
             {
-                // Only version 6.x gets a USB driver. Minor 1 takes the Win7 package, minor 2 the
-                // Win8.1 one, and any other minor (0, 3) takes the Win10 one.
-                if (Environment.OSVersion.Version.Major == 6)
+                // Only versions 6.x and 10.x get a USB driver. 6.1 takes the Win7 package, 6.2 and
+                // 6.3 the Win8.1 one, and any other (6.0, 10.0) the Win10 one. app.manifest lets
+                // Windows 8.1 and 10 report their own versions, not 6.2.
+                if (Environment.OSVersion.Version.Major == 6 || Environment.OSVersion.Version.Major == 10)
                 {
-                    if (Environment.OSVersion.Version.Minor == 1)
+                    if (Environment.OSVersion.Version.Major == 6 && Environment.OSVersion.Version.Minor == 1)
                     {
                         // WaitForExit makes each installer finish before the next step starts.
                         Process.Start(path + "\\vs\\Win7\\x64\\dpinst_amd64.exe").WaitForExit();
                     }
-                    else if (Environment.OSVersion.Version.Minor == 2)
+                    else if (Environment.OSVersion.Version.Minor == 2 || Environment.OSVersion.Version.Minor == 3)
                     {
                         Process.Start(path + "\\vs\\Win8.1\\x64\\dpinst_amd64.exe").WaitForExit();
                     }
@@ -45,7 +46,9 @@ namespace ConsoleApplication6
                 foreach (var subkey in subkeys)
                 {
                     // Entries without a DisplayName are skipped.
-                    var val = key.OpenSubKey(subkey).GetValue("DisplayName");
+                    var entry = key.OpenSubKey(subkey);
+                    var val = entry.GetValue("DisplayName");
+                    entry.Close();
                     if (val != null)
                     {
                         if (val.ToString().Contains(@"C++ 2013 Redistributable (x64)"))
@@ -58,13 +61,13 @@ namespace ConsoleApplication6
                         {
                             is2015 = true;
                         }
-                        if (val.ToString().Contains(@"C++ 2013 Redistributable (x86)") ||
-                            val.ToString().Contains(@"C++ 2017 Redistributable (x64)"))
+                        if (val.ToString().Contains(@"C++ 2013 Redistributable (x86)"))
                         {
                             runtime2013 = true;
                         }
                     }
                 }
+                key.Close();
 
                 if (!is2013)
                 {

@@ -16,11 +16,11 @@ public class SetupTests
         get
         {
             Version version = Environment.OSVersion.Version;
-            if (version.Major != 6)
+            if (version.Major != 6 && version.Major != 10)
             {
                 return null;
             }
-            return version.Minor == 1 ? @"\vs\Win7\x64\dpinst_amd64.exe" : version.Minor == 2 ? @"\vs\Win8.1\x64\dpinst_amd64.exe" : @"\vs\Win10\dpinst_amd64.exe";
+            return version.Major == 6 && version.Minor == 1 ? @"\vs\Win7\x64\dpinst_amd64.exe" : version.Minor == 2 || version.Minor == 3 ? @"\vs\Win8.1\x64\dpinst_amd64.exe" : @"\vs\Win10\dpinst_amd64.exe";
         }
     }
 
@@ -62,7 +62,7 @@ public class SetupTests
     {
         var (started, exitCode) = Setup("Microsoft Visual C++ 2013 Redistributable (x64) - 12.0", "Microsoft Visual C++ 2017 Redistributable (x64) - 14.16", null);
 
-        Assert.Equal(Expected(), started);
+        Assert.Equal(Expected(@"\vs\vc_redist_x86_2013.exe"), started);
         Assert.Equal(0, exitCode);
     }
 
