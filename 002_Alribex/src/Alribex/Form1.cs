@@ -71,13 +71,13 @@ namespace Alribex
 
         private void CheckUpdate_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Either version number being lower than the server's triggers the prompt. The second
-            // number is checked only when the main number is not lower.
+            // A lower main version than the server's triggers the prompt. The second number
+            // counts only when the main numbers are equal.
             if (config.setting.main_version < HttpServer.pcMainVersion)
             {
                 ShowSoftUpload();
             }
-            else if (config.setting.second_version < HttpServer.pcSecondVersion)
+            else if (config.setting.main_version == HttpServer.pcMainVersion && config.setting.second_version < HttpServer.pcSecondVersion)
             {
                 ShowSoftUpload();
             }
@@ -383,8 +383,11 @@ namespace Alribex
 
         private void SetConfiguration()
         {
-            // The menu key is marked as the turn-around hotkey on every configuration pass.
-            menukeyToolStripMenuItem.Image = checkImage;
+            // The menu key is marked as the turn-around hotkey until another one is chosen.
+            if (touchpadkeyToolStripMenuItem.Image == null && gripkeyToolStripMenuItem.Image == null && nullkeyToolStripMenuItem.Image == null)
+            {
+                menukeyToolStripMenuItem.Image = checkImage;
+            }
             switch (config.setting.language_setting)
             {
                 case (int)enum_Language.Chinese_Simple:
@@ -838,7 +841,7 @@ namespace Alribex
             {
                 notifyIcon1.ShowBalloonTip(1000, "VALREVIO", GlobalClass.language.PromptUpdate, ToolTipIcon.Info);
             }
-            else if (config.setting.second_version < HttpServer.pcSecondVersion)
+            else if (config.setting.main_version == HttpServer.pcMainVersion && config.setting.second_version < HttpServer.pcSecondVersion)
             {
                 notifyIcon1.ShowBalloonTip(1000, "VALREVIO", GlobalClass.language.PromptUpdate, ToolTipIcon.Info);
             }

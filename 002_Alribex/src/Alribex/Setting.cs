@@ -60,13 +60,13 @@ namespace Alribex
 
             // Only the two preference keys are read back; the version fields in the file are
             // ignored.
-            StreamReader reader = File.OpenText(path);
-            JObject jo = JObject.Parse(reader.ReadToEnd());
-            // The casts throw if a key is missing, and the reader is then left open.
-            setting.language_setting = (int)jo["language_setting"];
-            setting.riftcat_setting = (int)jo["riftcat_setting"];
-            reader.Close();
-            reader.Dispose();
+            using (StreamReader reader = File.OpenText(path))
+            {
+                JObject jo = JObject.Parse(reader.ReadToEnd());
+                // The casts throw if a key is missing; the reader is closed all the same.
+                setting.language_setting = (int)jo["language_setting"];
+                setting.riftcat_setting = (int)jo["riftcat_setting"];
+            }
         }
 
         public void WriteConfig()
