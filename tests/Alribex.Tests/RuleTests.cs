@@ -17,7 +17,7 @@ public class RuleTests
     [InlineData("config/cn_simple.json")]
     public void LanguageFileFillsEveryText(string file)
     {
-        Language language = new Language(Path.Combine(Child.Repository("002_Alribex/bin/Debug/net48"), file));
+        Language language = new Language(Path.Combine(Child.Repository("Alribex/bin/Debug/net48"), file));
         language.ReadConfig();
 
         FieldInfo[] texts = typeof(Language).GetFields();

@@ -41,7 +41,7 @@ public class SetupTests
                 File.WriteAllText(Path.Combine(key, "values.xml"), "<values><value name=\"DisplayName\" type=\"string\">" + displayNames[i - 1] + "</value></values>");
             }
         }
-        string folder = Child.Repository("001_ConsoleApplication6/bin/Debug/net48/");
+        string folder = Child.Repository("ConsoleApplication6/bin/Debug/net48/");
         ProcessStartInfo start = new ProcessStartInfo("mono", "ConsoleApplication6.exe") { WorkingDirectory = folder, RedirectStandardError = true };
         start.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
         start.EnvironmentVariables["MONO_IOMAP"] = "all";

@@ -100,7 +100,7 @@ class TrayProgram : Child
     public static string NewFolder()
     {
         string folder = Path.Combine(Path.GetTempPath(), "alribex-" + Guid.NewGuid().ToString("N"));
-        string build = Repository("002_Alribex/bin/Debug/net48");
+        string build = Repository("Alribex/bin/Debug/net48");
         foreach (string file in Directory.GetFiles(build, "*", SearchOption.AllDirectories).Where(file => !file.Contains("/log/") && !file.EndsWith("device.json")))
         {
             string copy = folder + file.Substring(build.Length);
