@@ -8,7 +8,7 @@ using Newtonsoft.Json.Linq;
 using Xunit;
 
 /// <summary>
-/// J2 to J14: the tray program as Program starts it, driven through its menu by FormDriver.
+/// The tray program as Program starts it, driven through its menu by FormDriver.
 /// </summary>
 public class TrayTests
 {
@@ -56,7 +56,7 @@ public class TrayTests
             Dictionary<string, string> menu = tray.Menu();
 
             Assert.Equal("Status (disconnImage)", menu["Status_toolStripMenuItem"]);
-            Assert.Equal("HMD:Not Connected (dieviceDisconnImage)", menu["HmdStatus_ToolStripMenuItem"]);
+            Assert.Equal("HMD:Not Connected (deviceDisconnImage)", menu["HmdStatus_ToolStripMenuItem"]);
             Assert.Equal("Normal Mode (checkImage)", menu["default_model_ToolStripMenuItem"]);
             Assert.Equal("English (checkImage)", menu["English_ToolStripMenuItem"]);
             Assert.Equal("Check Update    0.12.20171127 (updateImage)", menu["CheckUpdate_ToolStripMenuItem"]);
@@ -90,33 +90,33 @@ public class TrayTests
             tray.Device(HmdAndControllers);
             WaitForItem(tray, "Status_toolStripMenuItem", "Status (connImage)");
             tray.Send("open");
-            WaitForItem(tray, "LeftControllerStatus_ToolStripMenuItem", "Left Controller:Connected  Battery: High (dieviceConnImage)");
+            WaitForItem(tray, "LeftControllerStatus_ToolStripMenuItem", "Left Controller:Connected  Battery: High (deviceConnImage)");
             Dictionary<string, string> menu = tray.Menu();
-            Assert.Equal("HMD:Connected (dieviceConnImage)", menu["HmdStatus_ToolStripMenuItem"]);
-            Assert.Equal("Right Controller:Connected  Battery: Low (dieviceConnImage)", menu["RightControllerStatus_ToolStripMenuItem"]);
-            Assert.Equal("Base Station:Connected  Battery: Medium (dieviceConnImage)", menu["BaseStationStatus_ToolStripMenuItem"]);
+            Assert.Equal("HMD:Connected (deviceConnImage)", menu["HmdStatus_ToolStripMenuItem"]);
+            Assert.Equal("Right Controller:Connected  Battery: Low (deviceConnImage)", menu["RightControllerStatus_ToolStripMenuItem"]);
+            Assert.Equal("Base Station:Connected  Battery: Medium (deviceConnImage)", menu["BaseStationStatus_ToolStripMenuItem"]);
 
             tray.Device(HmdAndControllers.Replace("\"leftBattery\":80", "\"leftBattery\":40"));
-            WaitForItem(tray, "LeftControllerStatus_ToolStripMenuItem", "Left Controller:Connected  Battery: Medium (dieviceConnImage)");
+            WaitForItem(tray, "LeftControllerStatus_ToolStripMenuItem", "Left Controller:Connected  Battery: Medium (deviceConnImage)");
             tray.Device(HmdAndControllers);
             Thread.Sleep(500);
-            Assert.Equal("Left Controller:Connected  Battery: Medium (dieviceConnImage)", tray.Menu()["LeftControllerStatus_ToolStripMenuItem"]);
+            Assert.Equal("Left Controller:Connected  Battery: Medium (deviceConnImage)", tray.Menu()["LeftControllerStatus_ToolStripMenuItem"]);
 
             tray.Send("close");
             File.Delete(Path.Combine(tray.Folder, "device.json"));
             WaitForItem(tray, "Status_toolStripMenuItem", "Status (disconnImage)");
             menu = tray.Menu();
-            Assert.Equal("HMD:Not Connected (dieviceDisconnImage)", menu["HmdStatus_ToolStripMenuItem"]);
-            Assert.Equal("Left Controller:Not Connected (dieviceDisconnImage)", menu["LeftControllerStatus_ToolStripMenuItem"]);
-            Assert.Equal("Right Controller:Not Connected (dieviceDisconnImage)", menu["RightControllerStatus_ToolStripMenuItem"]);
-            Assert.Equal("Base Station:Not Connected (dieviceDisconnImage)", menu["BaseStationStatus_ToolStripMenuItem"]);
+            Assert.Equal("HMD:Not Connected (deviceDisconnImage)", menu["HmdStatus_ToolStripMenuItem"]);
+            Assert.Equal("Left Controller:Not Connected (deviceDisconnImage)", menu["LeftControllerStatus_ToolStripMenuItem"]);
+            Assert.Equal("Right Controller:Not Connected (deviceDisconnImage)", menu["RightControllerStatus_ToolStripMenuItem"]);
+            Assert.Equal("Base Station:Not Connected (deviceDisconnImage)", menu["BaseStationStatus_ToolStripMenuItem"]);
         }
     }
 
     [Theory]
-    [InlineData(2, "LeftControllerStatus_ToolStripMenuItem", "Left Controller:Connected (dieviceConnImage)")]
-    [InlineData(3, "RightControllerStatus_ToolStripMenuItem", "Right Controller:Connected (dieviceConnImage)")]
-    [InlineData(4, "BaseStationStatus_ToolStripMenuItem", "Base Station:Connected (dieviceConnImage)")]
+    [InlineData(2, "LeftControllerStatus_ToolStripMenuItem", "Left Controller:Connected (deviceConnImage)")]
+    [InlineData(3, "RightControllerStatus_ToolStripMenuItem", "Right Controller:Connected (deviceConnImage)")]
+    [InlineData(4, "BaseStationStatus_ToolStripMenuItem", "Base Station:Connected (deviceConnImage)")]
     public void SingleDeviceTypesShowOneLineConnected(int type, string item, string shown)
     {
         using (TrayProgram tray = Start())
@@ -220,7 +220,7 @@ public class TrayTests
             tray.Send("click Chinese_ToolStripMenuItem");
             Dictionary<string, string> menu = tray.Menu();
             Assert.Equal("退出 ()", menu["Exit_ToolStripMenuItem"]);
-            Assert.Equal("头盔:未连接 (dieviceDisconnImage)", menu["HmdStatus_ToolStripMenuItem"]);
+            Assert.Equal("头盔:未连接 (deviceDisconnImage)", menu["HmdStatus_ToolStripMenuItem"]);
             Assert.Equal("中文 (checkImage)", menu["Chinese_ToolStripMenuItem"]);
             Assert.Equal("English ()", menu["English_ToolStripMenuItem"]);
             Assert.Equal(0, (int)Config(tray)["language_setting"]);
@@ -291,11 +291,11 @@ public class TrayTests
             tray.Send("click HardwareUpdate_ToolStripMenuItem");
             Assert.EndsWith("/noloupdate/VALREVIO_UPDATE.exe", tray.WaitFor("started: ").Trim());
             int from = tray.Lines.Length;
-            tray.Send("click Demosence_toolStripMenuItem");
+            tray.Send("click DemoScene_toolStripMenuItem");
             Assert.EndsWith("/demoscene/VALREVIO_PC Self-test tool.exe", tray.WaitFor("started: ", from).Trim());
 
             File.Delete(Path.Combine(tray.Folder, "demoscene/VALREVIO_PC Self-test tool.exe"));
-            tray.Send("click Demosence_toolStripMenuItem");
+            tray.Send("click DemoScene_toolStripMenuItem");
             tray.Send("answer OK");
             tray.WaitFor("message: ");
             Assert.StartsWith("report: cs714：", server.WaitFor("report: "));

@@ -47,7 +47,7 @@ namespace Alribex
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.CheckUpdate_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
-            this.Demosence_toolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.DemoScene_toolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
             this.Exit_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
@@ -78,7 +78,7 @@ namespace Alribex
             this.toolStripSeparator5,
             this.CheckUpdate_ToolStripMenuItem,
             this.toolStripSeparator6,
-            this.Demosence_toolStripMenuItem,
+            this.DemoScene_toolStripMenuItem,
             this.toolStripSeparator7,
             this.Exit_ToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
@@ -303,12 +303,12 @@ namespace Alribex
             this.toolStripSeparator6.Name = "toolStripSeparator6";
             this.toolStripSeparator6.Size = new System.Drawing.Size(335, 6);
             // 
-            // Demosence_toolStripMenuItem
+            // DemoScene_toolStripMenuItem
             // 
-            this.Demosence_toolStripMenuItem.Name = "Demosence_toolStripMenuItem";
-            this.Demosence_toolStripMenuItem.Size = new System.Drawing.Size(338, 24);
-            this.Demosence_toolStripMenuItem.Text = "DemoScene";
-            this.Demosence_toolStripMenuItem.Click += new System.EventHandler(this.Demosence_toolStripMenuItem_Click);
+            this.DemoScene_toolStripMenuItem.Name = "DemoScene_toolStripMenuItem";
+            this.DemoScene_toolStripMenuItem.Size = new System.Drawing.Size(338, 24);
+            this.DemoScene_toolStripMenuItem.Text = "DemoScene";
+            this.DemoScene_toolStripMenuItem.Click += new System.EventHandler(this.DemoScene_toolStripMenuItem_Click);
             // 
             // toolStripSeparator7
             // 
@@ -371,7 +371,7 @@ namespace Alribex
         private System.Windows.Forms.NotifyIcon notifyIcon1;
         private System.Windows.Forms.ToolStripMenuItem Status_toolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        private System.Windows.Forms.ToolStripMenuItem Demosence_toolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem DemoScene_toolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator7;
         private System.Windows.Forms.ToolStripMenuItem turnaroundMenuItem;
         private System.Windows.Forms.ToolStripMenuItem menukeyToolStripMenuItem;

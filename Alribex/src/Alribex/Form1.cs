@@ -24,8 +24,8 @@ namespace Alribex
         private Bitmap connImage = new Bitmap("icon/CONNEC.png");
         private Bitmap disconnImage = new Bitmap("icon/UNCONNEC.png");
         private Bitmap checkImage = new Bitmap("icon/check.png");
-        private Bitmap dieviceConnImage = new Bitmap("icon/device_conn.png");
-        private Bitmap dieviceDisconnImage = new Bitmap("icon/device_disconn.png");
+        private Bitmap deviceConnImage = new Bitmap("icon/device_conn.png");
+        private Bitmap deviceDisconnImage = new Bitmap("icon/device_disconn.png");
         private Bitmap upgradeImage = new Bitmap("icon/upgrade.png");
         private Bitmap languageImage = new Bitmap("icon/language.png");
         private Bitmap helpImage = new Bitmap("icon/help.png");
@@ -60,10 +60,10 @@ namespace Alribex
                 Loger.Instance.Info("VALREVIO Soft:VALREVIO driver exit");
                 System.Environment.Exit(0);
             }
-            catch (Exception ejk)
+            catch (Exception ex)
             {
-                Loger.Instance.Error("VALREVIO Soft:VALREVIO driver exit with error:"+ejk.Message);
-                HttpServer.CatchException("cs81:"+ejk.Message);
+                Loger.Instance.Error("VALREVIO Soft:VALREVIO driver exit with error:"+ex.Message);
+                HttpServer.CatchException("cs81:"+ex.Message);
                 // The error is logged and reported, then rethrown to the caller.
                 throw;
             }
@@ -166,7 +166,7 @@ namespace Alribex
                 if (hmdHardwareVersion > 0)
                 {
                     SetHmdStatusToolStripMenuItem(GlobalClass.language.Connect, false, 0);
-                    HmdStatus_ToolStripMenuItem.Image = dieviceConnImage;
+                    HmdStatus_ToolStripMenuItem.Image = deviceConnImage;
 
                     if (hmdHardwareVersion == 2)
                     {
@@ -201,7 +201,7 @@ namespace Alribex
                 if (Valrevio_HID.ValrevioDeviceBattery((int)ValrevioControllerType.LEFT_CONTROLLER) == 0 || Valrevio_HID.ValrevioDeviceBattery((int)ValrevioControllerType.LEFT_CONTROLLER) == 255)
                 {
                     SetLeftControllerStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
-                    LeftControllerStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
+                    LeftControllerStatus_ToolStripMenuItem.Image = deviceDisconnImage;
                 }
                 else
                 {
@@ -217,14 +217,14 @@ namespace Alribex
                         controller1Energy = 100;
                     }
                     SetLeftControllerStatusToolStripMenuItem(GlobalClass.language.Connect, true, controller1Energy);
-                    LeftControllerStatus_ToolStripMenuItem.Image = dieviceConnImage;
+                    LeftControllerStatus_ToolStripMenuItem.Image = deviceConnImage;
                 }
 
                 //右控制器电量
                 if (Valrevio_HID.ValrevioDeviceBattery((int)ValrevioControllerType.RIGHT_CONTROLLER) == 0 || Valrevio_HID.ValrevioDeviceBattery((int)ValrevioControllerType.RIGHT_CONTROLLER) == 255)
                 {
                     SetRightControllerStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
-                    RightControllerStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
+                    RightControllerStatus_ToolStripMenuItem.Image = deviceDisconnImage;
                 }
                 else
                 {
@@ -234,14 +234,14 @@ namespace Alribex
                         controller2Energy = 100;
                     }
                     SetRightControllerStatusToolStripMenuItem(GlobalClass.language.Connect, true, controller2Energy);
-                    RightControllerStatus_ToolStripMenuItem.Image = dieviceConnImage;
+                    RightControllerStatus_ToolStripMenuItem.Image = deviceConnImage;
                 }
 
                 //基站电量
                 if (Valrevio_HID.ValrevioDeviceBattery((int)ValrevioControllerType.BASE_STATION) == 0 || Valrevio_HID.ValrevioDeviceBattery((int)ValrevioControllerType.BASE_STATION) == 255)
                 {
                     SetBaseStationStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
-                    BaseStationStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
+                    BaseStationStatus_ToolStripMenuItem.Image = deviceDisconnImage;
                 }
                 else
                 {
@@ -251,7 +251,7 @@ namespace Alribex
                         basestationEnergy = 100;
                     }
                     SetBaseStationStatusToolStripMenuItem(GlobalClass.language.Connect, true, basestationEnergy);
-                    BaseStationStatus_ToolStripMenuItem.Image = dieviceConnImage;
+                    BaseStationStatus_ToolStripMenuItem.Image = deviceConnImage;
                 }
             }
         }
@@ -301,10 +301,10 @@ namespace Alribex
                 HelpAndSupport_ToolStripMenuItem.Image = helpImage;
                 CheckUpdate_ToolStripMenuItem.Image = updateImage;
 
-                HmdStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
-                LeftControllerStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
-                RightControllerStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
-                BaseStationStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
+                HmdStatus_ToolStripMenuItem.Image = deviceDisconnImage;
+                LeftControllerStatus_ToolStripMenuItem.Image = deviceDisconnImage;
+                RightControllerStatus_ToolStripMenuItem.Image = deviceDisconnImage;
+                BaseStationStatus_ToolStripMenuItem.Image = deviceDisconnImage;
 
                 SetBaseStationStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
                 SetHmdStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
@@ -461,7 +461,7 @@ namespace Alribex
             HelpAndSupport_ToolStripMenuItem.Text = GlobalClass.language.HelpAndSupport;
             // The menu shows the local version as main.second.date.
             CheckUpdate_ToolStripMenuItem.Text = GlobalClass.language.CheckUpload + "    " + config.setting.main_version + "." + config.setting.second_version + "." + config.setting.version_date;
-            Demosence_toolStripMenuItem.Text = GlobalClass.language.DemoScene;
+            DemoScene_toolStripMenuItem.Text = GlobalClass.language.DemoScene;
             Exit_ToolStripMenuItem.Text = GlobalClass.language.Exit;
             turnaroundMenuItem.Text = GlobalClass.language.TurnAroundHotKey;
             menukeyToolStripMenuItem.Text = GlobalClass.language.MenuKey;
@@ -473,10 +473,10 @@ namespace Alribex
             // new language. Otherwise all four lines show NoConnect.
             if (!isconnect)
             {
-                HmdStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
-                LeftControllerStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
-                RightControllerStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
-                BaseStationStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
+                HmdStatus_ToolStripMenuItem.Image = deviceDisconnImage;
+                LeftControllerStatus_ToolStripMenuItem.Image = deviceDisconnImage;
+                RightControllerStatus_ToolStripMenuItem.Image = deviceDisconnImage;
+                BaseStationStatus_ToolStripMenuItem.Image = deviceDisconnImage;
 
                 SetBaseStationStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
                 SetHmdStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
@@ -592,10 +592,10 @@ namespace Alribex
                 type = new DeviceIDS();
 
                 //设备信息
-                HmdStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
-                LeftControllerStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
-                RightControllerStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
-                BaseStationStatus_ToolStripMenuItem.Image = dieviceDisconnImage;
+                HmdStatus_ToolStripMenuItem.Image = deviceDisconnImage;
+                LeftControllerStatus_ToolStripMenuItem.Image = deviceDisconnImage;
+                RightControllerStatus_ToolStripMenuItem.Image = deviceDisconnImage;
+                BaseStationStatus_ToolStripMenuItem.Image = deviceDisconnImage;
 
                 SetBaseStationStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
                 SetHmdStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
@@ -650,7 +650,7 @@ namespace Alribex
                         }
                         else if (type.deviceTypeID == (int)ConnectDeviceType.CONNECT_LEFTCONTROLLER)
                         {
-                            LeftControllerStatus_ToolStripMenuItem.Image = dieviceConnImage;
+                            LeftControllerStatus_ToolStripMenuItem.Image = deviceConnImage;
 
                             SetBaseStationStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
                             SetHmdStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
@@ -660,7 +660,7 @@ namespace Alribex
                         }
                         else if (type.deviceTypeID == (int)ConnectDeviceType.CONNECT_RIGHTCONTROLLER)
                         {
-                            RightControllerStatus_ToolStripMenuItem.Image = dieviceConnImage;
+                            RightControllerStatus_ToolStripMenuItem.Image = deviceConnImage;
 
                             SetBaseStationStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
                             SetHmdStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
@@ -669,7 +669,7 @@ namespace Alribex
                         }
                         else
                         {
-                            BaseStationStatus_ToolStripMenuItem.Image = dieviceConnImage;
+                            BaseStationStatus_ToolStripMenuItem.Image = deviceConnImage;
 
                             SetBaseStationStatusToolStripMenuItem(GlobalClass.language.Connect, false, 0);
                             SetHmdStatusToolStripMenuItem(GlobalClass.language.NoConnect, false, 0);
@@ -772,13 +772,13 @@ namespace Alribex
             }
         }
 
-        private void Demosence_toolStripMenuItem_Click(object sender, EventArgs e)
+        private void DemoScene_toolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
-                Process updateProcess = new Process();
-                updateProcess.StartInfo.FileName = Environment.CurrentDirectory + "/demoscene/VALREVIO_PC Self-test tool.exe";
-                updateProcess.Start();
+                Process demoSceneProcess = new Process();
+                demoSceneProcess.StartInfo.FileName = Environment.CurrentDirectory + "/demoscene/VALREVIO_PC Self-test tool.exe";
+                demoSceneProcess.Start();
             }
             catch (Exception ex)
             {
@@ -915,8 +915,7 @@ namespace Alribex
 
         private void RiftcatMonitor()
         {
-            Vector3 vector3;
-            vector3 = new Vector3();
+            Vector3 vector3 = new Vector3();
             vector3.x = 0.0f;
             vector3.y = 0.08f;
             vector3.z = 0.062f;
