@@ -29,12 +29,12 @@ namespace Alribex
 
     class Configuration
     {
-        public string forderpath, path;
+        public string folderpath, path;
         public Setting setting = new Setting();
-        public Configuration(string forderpath)
+        public Configuration(string folderpath)
         {
-            this.forderpath = forderpath;
-            path = forderpath + "/config.json";
+            this.folderpath = folderpath;
+            path = folderpath + "/config.json";
         }
 
         /// <summary>
@@ -43,9 +43,9 @@ namespace Alribex
         /// </summary>
         public void ReadConfig()
         {
-            if (!Directory.Exists(forderpath))
+            if (!Directory.Exists(folderpath))
             {
-                Directory.CreateDirectory(forderpath);
+                Directory.CreateDirectory(folderpath);
                 Loger.Instance.Info("VALREVIO Soft:Create nolovr Directory");
                 WriteConfig();
             }
@@ -75,11 +75,9 @@ namespace Alribex
             // every time.
             FileStream filestream = new FileStream(path, FileMode.Create, FileAccess.Write);
             StreamWriter streamWriter = new StreamWriter(filestream, Encoding.UTF8);
-            string code_json = "";
             try
             {
-                code_json = JsonConvert.SerializeObject(setting);
-                streamWriter.WriteLine(code_json);
+                streamWriter.WriteLine(JsonConvert.SerializeObject(setting));
                 Loger.Instance.Info("VALREVIO Soft:Create nolovr config Directory");
             }
             catch (Exception ex)
