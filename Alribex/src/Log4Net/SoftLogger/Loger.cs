@@ -92,8 +92,8 @@ namespace Log4Net.SoftLogger
         {
             if (obj == null)
             {
-                log4net.ILog log2 = log4net.LogManager.GetLogger(String.Empty);
-                log2.Fatal(String.Empty, ex);
+                log4net.ILog log = log4net.LogManager.GetLogger(String.Empty);
+                log.Fatal(String.Empty, ex);
             }
             else
             {
