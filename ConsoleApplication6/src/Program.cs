@@ -38,7 +38,7 @@ namespace ConsoleApplication6
                 var is2013 = false;
                 var is2015 = false;
                 var isSAT32 = false;
-                var runtime2013 = false;
+                var is2013x86 = false;
                 // The key is opened writable under HKLM, which needs administrator rights. Without
                 // them this throws before any runtime is installed.
                 var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Classes\Installer\Dependencies", true);
@@ -63,7 +63,7 @@ namespace ConsoleApplication6
                         }
                         if (val.ToString().Contains(@"C++ 2013 Redistributable (x86)"))
                         {
-                            runtime2013 = true;
+                            is2013x86 = true;
                         }
                     }
                 }
@@ -79,7 +79,7 @@ namespace ConsoleApplication6
                     Process.Start(path + "\\vs\\vc_redist_x64_2015.exe").WaitForExit();
                 }
 
-                if (!runtime2013)
+                if (!is2013x86)
                 {
                     Process.Start(path + "\\vs\\vc_redist_x86_2013.exe").WaitForExit();
                 }
