@@ -5,7 +5,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J1: the setup program, run as built, with its own registry folder and the stand-in installers.
+/// The setup program, run as built, with its own registry folder and the stand-in installers.
 /// </summary>
 public class SetupTests
 {
